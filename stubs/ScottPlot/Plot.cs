@@ -70,12 +70,17 @@ public class Plot
     internal Rectangle GetDataArea(Size size, Font font)
     {
         var height = Math.Max(1, size.Height - font.Height - 2 * Margin);
-        var labelWidth = YAxis.GetTicks(height, 3 * font.Height)
+        var labelWidth = GetYTicks(height, font)
             .Select(tick => TextRenderer.MeasureText(YAxis.Format(tick), font).Width)
             .DefaultIfEmpty(0)
             .Max();
         return new Rectangle(labelWidth + Margin, Margin, Math.Max(1, size.Width - labelWidth - 2 * Margin), height);
     }
+
+    /// <summary>
+    /// The Y ticks that the data area makes room for are the ones drawn, three lines apart.
+    /// </summary>
+    private IEnumerable<double> GetYTicks(int height, Font font) => YAxis.GetTicks(height, 3 * font.Height);
 
     internal PointF ToPixel(Rectangle dataArea, double x, double y)
     {
@@ -98,7 +103,7 @@ public class Plot
             graphics.DrawString(text, font, Brushes.Black, x - graphics.MeasureString(text, font).Width / 2, dataArea.Bottom);
         }
 
-        foreach (var tick in YAxis.GetTicks(dataArea.Height, 3 * font.Height))
+        foreach (var tick in GetYTicks(dataArea.Height, font))
         {
             var y = ToPixel(dataArea, 0, tick).Y;
             graphics.DrawLine(Pens.Gainsboro, dataArea.Left, y, dataArea.Right, y);
