@@ -81,8 +81,11 @@ public partial class MainForm : Form
         if (_document == null)
             return;
 
-        // Refresh by opening current log file again.
+        // Refresh by opening current log file again. Auto refresh waits meanwhile, so its ticks
+        // don't stack a new error box on a failed reload's.
+        _autoRefreshTimer?.Stop();
         FileOpen(_document.FilePath);
+        _autoRefreshTimer?.Start();
     }
 
     private void ViewAutoRefresh()
@@ -223,8 +226,9 @@ public partial class MainForm : Form
         if (!(e.Data.GetData(DataFormats.FileDrop) is string[] items) || items.Length == 0)
             return;
 
-        // Only the first dropped file is opened.
-        var item = items[0];
+        // Only the first dropped log file is opened, as any one of them enables the drop.
+        var item = items.FirstOrDefault(droppedItem =>
+            string.CompareOrdinal(Path.GetExtension(droppedItem), Statics.LogFileExtension) == 0);
         FileOpen(item);
     }
 

@@ -216,6 +216,20 @@ public class MainFormTests
         Invoke(form, "_autoRefreshTimer_Tick", form, EventArgs.Empty);
         Assert.Equal(5, Xs(Graphs(form)[0].Plot).Length);
 
+        // While a failed reload's error box is open, no tick may open another.
+        File.Move(path, path + ".away");
+        var timer = Field<System.Windows.Forms.Timer>(form, "_autoRefreshTimer");
+        bool? isTimerRunningUnderError = null;
+        OnNextDialog(messageBox =>
+        {
+            isTimerRunningUnderError = timer.Enabled;
+            messageBox.Close();
+        });
+        MenuItem(form, "Refresh").PerformClick();
+        Assert.False(isTimerRunningUnderError);
+        Assert.True(timer.Enabled);
+        File.Move(path + ".away", path);
+
         autoRefresh.PerformClick();
 
         Assert.Equal("Server Log Analyzer - " + path, form.Text);
