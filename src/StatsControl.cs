@@ -39,8 +39,8 @@ namespace ServerLogAnalyzer.Controls
         private ScottPlot.Plottable.ScatterPlot _numVehiclesPlot;
         private ScottPlot.Plottable.ScatterPlot _numTotalItemsInVirtualizationSystemPlot;
         private ScottPlot.Plottable.ScatterPlot _numActiveItemsInVirtualizationSystemPlot;
-        private ScottPlot.Plottable.ScatterPlot _numTotalNetworkObjects;
-        private ScottPlot.Plottable.ScatterPlot _numActiveNetworkObjects;
+        private ScottPlot.Plottable.ScatterPlot _numTotalNetworkObjectsPlot;
+        private ScottPlot.Plottable.ScatterPlot _numActiveNetworkObjectsPlot;
 
         /// <summary>
         /// Anti-aliasing is on by default. The ScottPlot controls are not set to High here, so the
@@ -163,8 +163,8 @@ namespace ServerLogAnalyzer.Controls
             double[] numVehiclesValues                          = new double[statsSamples.Count];
             double[] numTotalItemsInVirtualizationSystemValues  = new double[statsSamples.Count];
             double[] numActiveItemsInVirtualizationSystemValues = new double[statsSamples.Count];
-            double[] numNetworkObjects                          = new double[statsSamples.Count];
-            double[] numActiveNetworkObjects                    = new double[statsSamples.Count];
+            double[] numTotalNetworkObjectsValues               = new double[statsSamples.Count];
+            double[] numActiveNetworkObjectsValues              = new double[statsSamples.Count];
 #pragma warning restore format
 
             int index = 0;
@@ -194,8 +194,8 @@ namespace ServerLogAnalyzer.Controls
                 numVehiclesValues                                   [index] = pair.Value.NumVehicles;
                 numTotalItemsInVirtualizationSystemValues           [index] = pair.Value.NumTotalItemsInVirtualizationSystem;
                 numActiveItemsInVirtualizationSystemValues          [index] = pair.Value.NumActiveItemsInVirtualizationSystem;
-                numNetworkObjects                                   [index] = pair.Value.NumTotalNetworkObjects;
-                numActiveNetworkObjects                             [index] = pair.Value.NumActiveNetworkObjects;
+                numTotalNetworkObjectsValues                        [index] = pair.Value.NumTotalNetworkObjects;
+                numActiveNetworkObjectsValues                       [index] = pair.Value.NumActiveNetworkObjects;
 
                 index++;
             }
@@ -221,8 +221,8 @@ namespace ServerLogAnalyzer.Controls
             _numVehiclesPlot                                   .Update(timestamps, numVehiclesValues);
             _numTotalItemsInVirtualizationSystemPlot           .Update(timestamps, numTotalItemsInVirtualizationSystemValues);
             _numActiveItemsInVirtualizationSystemPlot          .Update(timestamps, numActiveItemsInVirtualizationSystemValues);
-            _numTotalNetworkObjects                            .Update(timestamps, numNetworkObjects);
-            _numActiveNetworkObjects                           .Update(timestamps, numActiveNetworkObjects);
+            _numTotalNetworkObjectsPlot                        .Update(timestamps, numTotalNetworkObjectsValues);
+            _numActiveNetworkObjectsPlot                       .Update(timestamps, numActiveNetworkObjectsValues);
 
             foreach (Graph graph in _graphs)
             {
@@ -454,10 +454,10 @@ namespace ServerLogAnalyzer.Controls
             networkObjectsGraph.Control = new FormsPlot();
             _graphsTableLayoutPanel.Controls.Add(networkObjectsGraph.Control, 1, 4);
 
-            _numTotalNetworkObjects = networkObjectsGraph.Control.Plot.AddScatter(zero, zero, markerShape: ScottPlot.MarkerShape.none, label: "Total Network Objects");
-            _numActiveNetworkObjects = networkObjectsGraph.Control.Plot.AddScatter(zero, zero, markerShape: ScottPlot.MarkerShape.none, label: "Active Network Objects");
+            _numTotalNetworkObjectsPlot = networkObjectsGraph.Control.Plot.AddScatter(zero, zero, markerShape: ScottPlot.MarkerShape.none, label: "Total Network Objects");
+            _numActiveNetworkObjectsPlot = networkObjectsGraph.Control.Plot.AddScatter(zero, zero, markerShape: ScottPlot.MarkerShape.none, label: "Active Network Objects");
 
-            networkObjectsGraph.Plot = _numTotalNetworkObjects;
+            networkObjectsGraph.Plot = _numTotalNetworkObjectsPlot;
 
             networkObjectsGraph.CurrentTimeLine = networkObjectsGraph.Control.Plot.AddVerticalLine(0, Color.Black, 2, ScottPlot.LineStyle.Solid, null);
             networkObjectsGraph.CurrentTimeLine.PositionLabel = true;
