@@ -266,7 +266,7 @@ namespace ServerLogAnalyzer.Controls
             fpsGraph.Plot = _averageTimePlot;
 
             // Add a custom axis tick formatter
-            fpsGraph.Control.Plot.YAxis.TickLabelFormat(value => string.Format($"{value:F0}ms ({1000.0 / value:F0}FPS), "));
+            fpsGraph.Control.Plot.YAxis.TickLabelFormat(value => $"{value:F0}ms ({1000.0 / value:F0}FPS), ");
 
             fpsGraph.CurrentTimeLine = fpsGraph.Control.Plot.AddVerticalLine(0, Color.Black, 2, ScottPlot.LineStyle.Solid, null);
             fpsGraph.CurrentTimeLine.PositionLabel = true;
